@@ -1,0 +1,11 @@
+using GALREVAN.Framework.Common.Configs;
+
+namespace GALREVAN.Dictionary.Business.Configs
+{
+    /// <summary>
+    /// Dictionary-specific settings type; adds nothing to DBSettings.
+    /// </summary>
+    public class DictionaryDbSettings : DBSettings
+    {
+    }
+}

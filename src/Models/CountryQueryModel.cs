@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace GALREVAN.Dictionary.Business.Models
+{
+    /// <summary>
+    /// Adds no filters of its own, so requests carry only the inherited paging fields.
+    /// </summary>
+    public class CountryQueryModel : Framework.Common.PaginationRequest
+    {
+
+    }
+}

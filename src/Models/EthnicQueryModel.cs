@@ -1,0 +1,13 @@
+using GALREVAN.Framework.Common;
+using System.Collections.Generic;
+
+namespace GALREVAN.Dictionary.Business.Models
+{
+    /// <summary>
+    /// Adds no filters of its own, so requests carry only the inherited paging fields.
+    /// </summary>
+    public class EthnicQueryModel : PaginationRequest
+    {
+
+    }
+}

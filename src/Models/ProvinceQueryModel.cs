@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace GALREVAN.Dictionary.Business.Models
+{
+    /// <summary>
+    /// Paging fields are inherited; country code and name are the extra filters.
+    /// </summary>
+    public class ProvinceQueryModel : Framework.Common.PaginationRequest
+    {
+        public string CountryCode { get; set; }
+
+        public string Name { get; set; }
+    }
+}
