@@ -6,8 +6,8 @@ using GALREVAN.Dictionary.Entities;
 using GALREVAN.Dictionary.Models;
 using GALREVAN.Framework.Business;
 using GALREVAN.Framework.Common.Responses;
-using GALREVAN.Framework.DB;
-using GALREVAN.Framework.Services;
+using GALREVAN.Framework.DB.Extensions;
+using GALREVAN.Framework.Services.Cache;
 using LinqKit;
 using Microsoft.EntityFrameworkCore;
 

@@ -1,7 +1,10 @@
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using GALREVAN.Dictionary.SystemParameters.Business;
+using GALREVAN.Dictionary.Business.Configs;
+using GALREVAN.Dictionary.DB;
 using GALREVAN.Framework.Cache.Integrations;
+using Microsoft.EntityFrameworkCore;
 
 namespace GALREVAN.Dictionary.Business;
 
@@ -20,6 +23,12 @@ public static class DictionaryServiceCollectionExtensions
         // in the collection ahead of the services that may resolve them.
         services.RegisterCacheComponents(configuration);
         services.RegisterSysParamServiceComponents(configuration);
+
+        var dbSettings = configuration.GetSection(nameof(DictionaryDbSettings)).Get<DictionaryDbSettings>();
+        services.AddDbContext<DictionaryDbContext>(options => options.UseSqlite(dbSettings.ConnectionString));
+        services.AddScoped<IBankRepository, BankRepository>();
+        services.AddScoped<ICarBrandRepository, CarBrandRepository>();
+        services.AddScoped<ICountryRepository, CountryRepository>();
 
         // Returns the same collection so registrations can be chained.
         return services;

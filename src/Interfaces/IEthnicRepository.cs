@@ -1,6 +1,6 @@
 using GALREVAN.Dictionary.Entities;
 using GALREVAN.Dictionary.Models;
-using GALREVAN.Framework.Common;
+using GALREVAN.Framework.Common.Responses;
 
 namespace GALREVAN.Dictionary.Business.Interfaces;
 

@@ -1,5 +1,5 @@
 using GALREVAN.Dictionary.Entities;
-using GALREVAN.Framework.Common;
+using GALREVAN.Framework.Common.Responses;
 
 namespace GALREVAN.Dictionary.Business.Interfaces;
 

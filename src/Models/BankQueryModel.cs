@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GALREVAN.Dictionary.Business.Models
+namespace GALREVAN.Dictionary.Models
 {
     /// <summary>
     /// Paging fields come from PaginationRequest; this adds only a country code filter.

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GALREVAN.Dictionary.Business.Models
+namespace GALREVAN.Dictionary.Models
 {
     /// <summary>
     /// Adds no filters of its own, so requests carry only the inherited paging fields.

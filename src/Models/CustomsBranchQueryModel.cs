@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace GALREVAN.Dictionary.Business.Models
+namespace GALREVAN.Dictionary.Models
 {
     public class CustomsBranchQueryModel : Framework.Common.PaginationRequest
     {

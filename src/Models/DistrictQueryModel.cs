@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GALREVAN.Dictionary.Business.Models
+namespace GALREVAN.Dictionary.Models
 {
     /// <summary>
     /// ProvinceId is a non-nullable int, so an omitted value binds as 0 rather than null.

@@ -1,7 +1,7 @@
 using GALREVAN.Framework.Common;
 using System.Collections.Generic;
 
-namespace GALREVAN.Dictionary.Business.Models
+namespace GALREVAN.Dictionary.Models
 {
     /// <summary>
     /// Adds no filters of its own, so requests carry only the inherited paging fields.

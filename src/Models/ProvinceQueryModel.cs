@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GALREVAN.Dictionary.Business.Models
+namespace GALREVAN.Dictionary.Models
 {
     /// <summary>
     /// Paging fields are inherited; country code and name are the extra filters.

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 
-namespace GALREVAN.Dictionary.Business.Models
+namespace GALREVAN.Dictionary.Models
 {
     public class SysParamCategoryModel
     {
@@ -29,7 +29,7 @@ namespace GALREVAN.Dictionary.Business.Models
 
         public Guid ApplicationId { get; set; }
 
-        public int SortOrder { get; set; }
+        public int Order { get; set; }
 
         /// <summary>
         /// Nullable here, while SysParamModel uses a plain bool for the same flag.

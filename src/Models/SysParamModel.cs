@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 
-namespace GALREVAN.Dictionary.Business.Models
+namespace GALREVAN.Dictionary.Models
 {
     public class SysParamModel
     {
@@ -26,7 +26,13 @@ namespace GALREVAN.Dictionary.Business.Models
 
         public Guid ApplicationId { get; set; }
 
-        public int SortOrder { get; set; }
+        public int Order { get; set; }
+
+        public Guid? ParentId { get; set; }
+
+        public string Keywords { get; set; }
+
+        public string Color { get; set; }
 
         public bool IsDeleted { get; set; }
 

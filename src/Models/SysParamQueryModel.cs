@@ -2,7 +2,7 @@ using GALREVAN.Framework.Common;
 using System;
 using System.Collections.Generic;
 
-namespace GALREVAN.Dictionary.Business.Models
+namespace GALREVAN.Dictionary.Models
 {
     /// <summary>
     /// The nullable flags let the caller tell unset apart from false.
@@ -16,5 +16,9 @@ namespace GALREVAN.Dictionary.Business.Models
         public bool? IsActive { get; set; }
 
         public Guid? ParentApplicationId { get; set; }
+
+        public Guid? ApplicationId { get; set; }
+
+        public Guid? ParentId { get; set; }
     }
 }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GALREVAN.Dictionary.Business.Models
+namespace GALREVAN.Dictionary.Models
 {
     public class WardQueryModel : Framework.Common.PaginationRequest
     {

@@ -1,7 +1,7 @@
 using GALREVAN.Dictionary.Entities;
 using System;
 using GALREVAN.Dictionary.Models;
-using GALREVAN.Framework.Common;
+using GALREVAN.Framework.Common.Responses;
 
 namespace GALREVAN.Dictionary.Business.Timezones;
 

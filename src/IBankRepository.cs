@@ -1,9 +1,9 @@
 using GALREVAN.Dictionary.Entities;
 using System;
 using GALREVAN.Dictionary.Models;
-using GALREVAN.Framework.Common;
+using GALREVAN.Framework.Common.Responses;
 
-namespace GALREVAN.Dictionary.Business.Bank;
+namespace GALREVAN.Dictionary.Business;
 
 public interface IBankRepository
 {

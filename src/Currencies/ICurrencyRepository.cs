@@ -1,8 +1,8 @@
 using GALREVAN.Dictionary.Entities;
 using GALREVAN.Dictionary.Models;
-using GALREVAN.Framework.Common;
+using GALREVAN.Framework.Common.Responses;
 
-namespace GALREVAN.Dictionary.Business.Currency;
+namespace GALREVAN.Dictionary.Business.Currencies;
 
 public interface ICurrencyRepository
 {

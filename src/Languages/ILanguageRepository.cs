@@ -1,7 +1,7 @@
-using GALREVAN.Framework.Common;
+using GALREVAN.Framework.Common.Responses;
 using GALREVAN.Dictionary.Models;
 
-namespace GALREVAN.Dictionary.Business.Language;
+namespace GALREVAN.Dictionary.Business.Languages;
 
 public interface ILanguageRepository
 {
