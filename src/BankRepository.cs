@@ -123,9 +123,9 @@ namespace GALREVAN.Dictionary.Business
                 throw new ArgumentException("CodeMissing");
             }
 
-            // The lookup uses the code argument, while the cache is cleared by bank.Code
-            // afterwards; a call that changes the code clears the entry for the new code.
-            Bank b = await GetAsync(code);
+            // The lookup uses the code argument and, unlike GetAsync, finds a soft-deleted bank
+            // too, so that saving its code revives it; the cache is cleared for both codes.
+            Bank b = await _dataContext.Banks.FirstOrDefaultAsync(x => x.Code == code);
             if (b == null)
             {
                 // A new bank starts undeleted, with creator and last modifier both set to the
@@ -165,6 +165,7 @@ namespace GALREVAN.Dictionary.Business
             // The cache is cleared only after the save succeeds, so a failed save leaves the
             // cached entry in place.
             await _dataContext.SaveChangesAsync();
+            InvalidCache(code);
             InvalidCache(bank.Code);
             return bank;
         }

@@ -149,9 +149,9 @@ namespace GALREVAN.Dictionary.Business
             }
 
             await _dataContext.SaveChangesAsync();
-            // The cache is cleared by the incoming id; when the match was by code with a different
-            // id, the entry under the stored id stays in the cache.
-            InvalidCache(carBrand.Id);
+            // The cache is cleared by the stored id, which differs from the incoming one when the
+            // match was by code.
+            InvalidCache(found?.Id ?? carBrand.Id);
             return carBrand;
         }
 
