@@ -1,5 +1,6 @@
 // Stand-in for the maker's GALREVAN.Framework (not served by any registry): turns the request's
 // sort text into a dynamic LINQ ordering.
+using System;
 using System.Linq;
 
 namespace GALREVAN.Framework.Business
@@ -11,8 +12,8 @@ namespace GALREVAN.Framework.Business
         /// </summary>
         public static string FormatSortInput(string sort)
         {
-            var parts = sort.Split(',', System.StringSplitOptions.RemoveEmptyEntries | System.StringSplitOptions.TrimEntries)
-                .Select(x => x.StartsWith("-") ? x.Substring(1) + " desc" : x.TrimStart('+') + " asc");
+            var parts = sort.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
+                .Select(x => x.StartsWith("-") ? x.Substring(1) + " desc" : x + " asc");
             return string.Join(", ", parts);
         }
     }
