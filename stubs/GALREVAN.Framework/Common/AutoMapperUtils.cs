@@ -10,7 +10,7 @@ namespace GALREVAN.Framework.Common
     {
         public static TDestination AutoMap<TSource, TDestination>(TSource source)
         {
-            return CreateMapper<TSource, TDestination>().Map<TDestination>(source);
+            return MapperOf<TSource, TDestination>.Mapper.Map<TDestination>(source);
         }
 
         /// <summary>
@@ -18,7 +18,7 @@ namespace GALREVAN.Framework.Common
         /// </summary>
         public static Pagination<TDestination> AutoMap<TSource, TDestination>(Pagination<TSource> source)
         {
-            var mapper = CreateMapper<TSource, TDestination>();
+            var mapper = MapperOf<TSource, TDestination>.Mapper;
             return new Pagination<TDestination>
             {
                 Content = source.Content.Select(x => mapper.Map<TDestination>(x)).ToList(),
@@ -29,9 +29,12 @@ namespace GALREVAN.Framework.Common
             };
         }
 
-        private static IMapper CreateMapper<TSource, TDestination>()
+        /// <summary>
+        /// One mapper per type pair, configured on first use.
+        /// </summary>
+        private static class MapperOf<TSource, TDestination>
         {
-            return new MapperConfiguration(cfg => cfg.CreateMap<TSource, TDestination>()).CreateMapper();
+            public static readonly IMapper Mapper = new MapperConfiguration(cfg => cfg.CreateMap<TSource, TDestination>()).CreateMapper();
         }
     }
 }
