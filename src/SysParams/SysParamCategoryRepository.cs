@@ -108,7 +108,7 @@ namespace GALREVAN.Dictionary.Business.SysParams
                 throw new ArgumentException("ValueMissing");
             }
 
-            var exist = await FindAsync(applicationId, category.Id);
+            var exist = await _dataContext.SysParamCategories.FirstOrDefaultAsync(x => x.ApplicationId == applicationId && x.Id == category.Id);
             if (exist == null)
             {
                 var isKeyAvalable = await IsKeyAvailable(applicationId, category.Key);
