@@ -167,7 +167,7 @@ namespace GALREVAN.Dictionary.Business
             await _dataContext.SaveChangesAsync();
             InvalidCache(code);
             InvalidCache(bank.Code);
-            return bank;
+            return b ?? bank;
         }
 
         public async Task<GALREVAN.Dictionary.Entities.Bank> DeleteAsync(string code,Guid actorId)
@@ -175,6 +175,10 @@ namespace GALREVAN.Dictionary.Business
              // Unlike GetAsync, this lookup ignores IsDeleted, so a bank already flagged can be
              // flagged again, updating its modifier and date.
              Bank updatedbank = await _dataContext.Banks.FirstOrDefaultAsync(x => x.Code == code);
+            if (updatedbank == null)
+            {
+                throw new ArgumentException(IBankRepository.Message_BankNotFound);
+            }
             updatedbank.IsDeleted = true;
             updatedbank.LastModifiedByUserId = actorId;
             updatedbank.LastModifiedOnDate = DateTime.Now;

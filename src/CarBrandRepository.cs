@@ -152,12 +152,16 @@ namespace GALREVAN.Dictionary.Business
             // The cache is cleared by the stored id, which differs from the incoming one when the
             // match was by code.
             InvalidCache(found?.Id ?? carBrand.Id);
-            return carBrand;
+            return found ?? carBrand;
         }
 
         public async Task<CarBrand> DeleteAsync(Guid id, Guid actorId)
         {
             var deletedCarBrand = await _dataContext.CarBrands.FirstOrDefaultAsync(x => x.Id == id);
+            if (deletedCarBrand == null)
+            {
+                throw new ArgumentException(ICarBrandRepository.Message_CarBrandNotFound);
+            }
             // This delete is a hard delete, with no soft-delete flag.
             _dataContext.CarBrands.Remove(deletedCarBrand);
             await _dataContext.SaveChangesAsync();

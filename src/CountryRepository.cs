@@ -121,9 +121,9 @@ namespace GALREVAN.Dictionary.Business
                 throw new ArgumentException("CountryCodeMissing");
             }
 
-           // The cached or freshly read country is the object updated below, so the save changes
-           // the instance the cache returned.
-           Country c = await FindAsync(country.CountryCode);
+           // The stored country is read from the database, not through the cache, so a failed save
+           // leaves no changed instance in the cache.
+           Country c = await _dataContext.Countries.FirstOrDefaultAsync(x => x.CountryCode == country.CountryCode);
             if (c == null)
             {
                 await _dataContext.Countries.AddAsync(country);
@@ -188,12 +188,16 @@ namespace GALREVAN.Dictionary.Business
             await _dataContext.SaveChangesAsync();
             // The cache is cleared after commit so the next read loads the saved row.
             InvalidCache(country.CountryCode);
-            return country;
+            return c ?? country;
         }
 
         public async Task<GALREVAN.Dictionary.Entities.Country> DeleteAsync(string countryCode)
         {
             var country = await _dataContext.Countries.FirstOrDefaultAsync(x => x.CountryCode == countryCode);
+            if (country == null)
+            {
+                throw new ArgumentException(DictionaryConstants.Message_CountryNotFound);
+            }
             // This delete is a hard delete, with no soft-delete flag.
             _dataContext.Countries.Remove(country);
             await _dataContext.SaveChangesAsync();

@@ -61,7 +61,7 @@ namespace GALREVAN.Dictionary.Business.SysParams
             if (!string.IsNullOrWhiteSpace(queryModel.FullTextSearch))
             {
                 query = query.Where(x => x.Key.Contains(queryModel.FullTextSearch)
-                        || x.Value.ToLower().Contains(queryModel.FullTextSearch));
+                        || x.Value.ToLower().Contains(queryModel.FullTextSearch.ToLower()));
             }
 
             var sortQuery = string.Empty;
@@ -85,7 +85,7 @@ namespace GALREVAN.Dictionary.Business.SysParams
 
         public async Task<SysParamCategory> FindAsync(Guid applicationId, Guid id)
         {
-            var cacheKey = BuildCacheKey(id.ToString());
+            var cacheKey = BuildCacheKey($"{applicationId}-{id}");
             return await _cacheService.GetOrCreate(cacheKey, async () =>
             {
                 return await _dataContext.SysParamCategories.FirstOrDefaultAsync(x => x.ApplicationId == applicationId && x.Id == id);
@@ -144,17 +144,21 @@ namespace GALREVAN.Dictionary.Business.SysParams
                 _dataContext.SysParamCategories.Update(exist);
             }            
             await _dataContext.SaveChangesAsync();
-            InvalidCache(category.Id.ToString());
+            InvalidCache($"{applicationId}-{category.Id}");
             return category;
         }
 
         public async Task<SysParamCategory> DeleteAsync(Guid applicationId, Guid id, Guid actorId)
         {
             var exist = await FindAsync(applicationId, id);
+            if (exist == null)
+            {
+                throw new ArgumentException(ISysParamCategoryRepository.Message_CategoryNotFound);
+            }
             exist.IsDeleted = true;
             _dataContext.SysParamCategories.Update(exist);
             await _dataContext.SaveChangesAsync();
-            InvalidCache(exist.Id.ToString());
+            InvalidCache($"{applicationId}-{exist.Id}");
             return exist;
         }
 
@@ -164,6 +168,7 @@ namespace GALREVAN.Dictionary.Business.SysParams
             foreach (var id in deleteIds)
             {
                 var category = await FindAsync(applicationId, id);
+                InvalidCache($"{applicationId}-{id}");
                 if (category == null)
                 {
                     throw new ArgumentException("IdMissing");

@@ -206,6 +206,10 @@ namespace GALREVAN.Dictionary.Business.SysParams
         public virtual async Task<SysParam> DeleteAsync(Guid applicationId, Guid id, Guid actorId)
         {
             var sysParam = await FindAsync(applicationId, id);
+            if (sysParam == null)
+            {
+                throw new ArgumentException(ISysParamRepository.Message_SysParamNotFound);
+            }
             sysParam.IsDeleted = true;
             sysParam.LastModifiedByUserId = actorId;
             sysParam.LastModifiedOnDate = DateTime.Now;

@@ -76,6 +76,8 @@ namespace GALREVAN.Dictionary.Business.Tests
 
             var error = await Assert.ThrowsAsync<ArgumentException>(() => host.Banks(r => r.SaveAsync("X", new Bank { Code = " " }, Actor)));
             Assert.Equal("CodeMissing", error.Message);
+            error = await Assert.ThrowsAsync<ArgumentException>(() => host.Banks(r => r.DeleteAsync("NONE", Actor)));
+            Assert.Equal(IBankRepository.Message_BankNotFound, error.Message);
         }
     }
 }

@@ -33,7 +33,8 @@ namespace GALREVAN.Dictionary.Business.Tests
             Assert.Equal("Toyota", (await host.CarBrands(r => r.FindAsync(created.Id))).Name);
             Assert.Equal(0, (await host.CarBrands(r => r.FindAsync("TOY"))).Order);
 
-            await host.CarBrands(r => r.SaveAsync(new CarBrand { Code = "TOY", Name = "Toyota Motor", Order = 3 }, Actor));
+            var patched = await host.CarBrands(r => r.SaveAsync(new CarBrand { Code = "TOY", Name = "Toyota Motor", Order = 3 }, Actor));
+            Assert.Equal(created.Id, patched.Id);
             var byCode = await host.CarBrands(r => r.FindAsync(created.Id));
             Assert.Equal("Toyota Motor", byCode.Name);
             Assert.Equal(new List<string> { "Camry" }, byCode.ModelLists);
@@ -51,6 +52,8 @@ namespace GALREVAN.Dictionary.Business.Tests
 
             var error = await Assert.ThrowsAsync<ArgumentException>(() => host.CarBrands(r => r.SaveAsync(new CarBrand { Name = "No code" }, Actor)));
             Assert.Equal("CodeMissing", error.Message);
+            error = await Assert.ThrowsAsync<ArgumentException>(() => host.CarBrands(r => r.DeleteAsync(created.Id, Actor)));
+            Assert.Equal(ICarBrandRepository.Message_CarBrandNotFound, error.Message);
         }
     }
 }

@@ -50,6 +50,7 @@ namespace GALREVAN.Dictionary.Business.Tests
             Assert.Equal("UI", (await host.Categories(r => r.FindAsync(App, "ui"))).Value);
             Assert.Null(await host.Categories(r => r.FindAsync(Guid.NewGuid(), "ui")));
             Assert.Equal("UI", (await host.Categories(r => r.FindAsync(App, category.Id))).Value);
+            Assert.Null(await host.Categories(r => r.FindAsync(Guid.NewGuid(), category.Id)));
 
             await SaveAsync(host, App, new SysParamCategory { Id = category.Id, Key = "ui", Value = "User interface", Order = 5 });
             var updated = await host.Categories(r => r.FindAsync(App, category.Id));
