@@ -85,7 +85,7 @@ namespace GALREVAN.Dictionary.Business.SysParams
 
         public async Task<SysParamCategory> FindAsync(Guid applicationId, Guid id)
         {
-            var cacheKey = BuildCacheKey($"{applicationId}-{id}");
+            var cacheKey = BuildCacheKey(applicationId, id);
             return await _cacheService.GetOrCreate(cacheKey, async () =>
             {
                 return await _dataContext.SysParamCategories.FirstOrDefaultAsync(x => x.ApplicationId == applicationId && x.Id == id);
@@ -144,7 +144,7 @@ namespace GALREVAN.Dictionary.Business.SysParams
                 _dataContext.SysParamCategories.Update(exist);
             }            
             await _dataContext.SaveChangesAsync();
-            InvalidCache($"{applicationId}-{category.Id}");
+            InvalidCache(applicationId, category.Id);
             return category;
         }
 
@@ -158,7 +158,7 @@ namespace GALREVAN.Dictionary.Business.SysParams
             exist.IsDeleted = true;
             _dataContext.SysParamCategories.Update(exist);
             await _dataContext.SaveChangesAsync();
-            InvalidCache($"{applicationId}-{exist.Id}");
+            InvalidCache(applicationId, exist.Id);
             return exist;
         }
 
@@ -168,7 +168,7 @@ namespace GALREVAN.Dictionary.Business.SysParams
             foreach (var id in deleteIds)
             {
                 var category = await FindAsync(applicationId, id);
-                InvalidCache($"{applicationId}-{id}");
+                InvalidCache(applicationId, id);
                 if (category == null)
                 {
                     throw new ArgumentException("IdMissing");
@@ -205,14 +205,14 @@ namespace GALREVAN.Dictionary.Business.SysParams
             }
         }
 
-        private void InvalidCache(string id)
+        private void InvalidCache(Guid applicationId, Guid id)
         {
-            var cacheKey = BuildCacheKey(id);
+            var cacheKey = BuildCacheKey(applicationId, id);
             _cacheService.Remove(cacheKey);
         }
-        private string BuildCacheKey(string id)
+        private string BuildCacheKey(Guid applicationId, Guid id)
         {
-            return $"{CachePrefix}{id}";
+            return $"{CachePrefix}{applicationId}-{id}";
         }
     }
 }
