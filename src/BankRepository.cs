@@ -100,14 +100,14 @@ namespace GALREVAN.Dictionary.Business
             }
             return await query.GetPagedAsync(q.CurrentPage.Value, q.PageSize.Value, sortCriteria);
         }
-        public async Task<GALREVAN.Dictionary.Entities.Bank> GetAsync(string Code)
+        public async Task<GALREVAN.Dictionary.Entities.Bank> GetAsync(string code)
         {
             // Cache keys are "bank-" plus the code, so code "ABC" is cached under "bank-ABC".
-            var cacheKey = BuildCacheKey(Code);
+            var cacheKey = BuildCacheKey(code);
             return await _cacheService.GetOrCreate(cacheKey, async () =>
             {
                 // A soft-deleted bank reads as null, the same as one that was never stored.
-                var bank = await _dataContext.Banks.FirstOrDefaultAsync(x => x.Code == Code && x.IsDeleted == false);
+                var bank = await _dataContext.Banks.FirstOrDefaultAsync(x => x.Code == code && x.IsDeleted == false);
                 return bank;
             });
         }

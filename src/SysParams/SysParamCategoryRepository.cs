@@ -111,8 +111,8 @@ namespace GALREVAN.Dictionary.Business.SysParams
             var exist = await _dataContext.SysParamCategories.FirstOrDefaultAsync(x => x.ApplicationId == applicationId && x.Id == category.Id);
             if (exist == null)
             {
-                var isKeyAvalable = await IsKeyAvailable(applicationId, category.Key);
-                if (!isKeyAvalable)
+                var isKeyAvailable = await IsKeyAvailable(applicationId, category.Key);
+                if (!isKeyAvailable)
                 {
                     throw new ArgumentException("KeyExists");
                 }
@@ -127,8 +127,8 @@ namespace GALREVAN.Dictionary.Business.SysParams
             }
             else
             {
-                var isKeyAvalable = await IsKeyAvailable(applicationId, category.Key, category.Id);
-                if (!isKeyAvalable)
+                var isKeyAvailable = await IsKeyAvailable(applicationId, category.Key, category.Id);
+                if (!isKeyAvailable)
                 {
                     throw new ArgumentException("KeyExists");
                 }

@@ -157,8 +157,8 @@ namespace GALREVAN.Dictionary.Business.SysParams
             var updatedSysParam = await FindAsync(applicationId, sysParam.Id);
             if (updatedSysParam == null)
             {
-                var isKeyAvalable = await IsKeyAvailable(applicationId, sysParam.Key);
-                if (!isKeyAvalable)
+                var isKeyAvailable = await IsKeyAvailable(applicationId, sysParam.Key);
+                if (!isKeyAvailable)
                 {
                     throw new ArgumentException("KeyExists");
                 }
@@ -173,8 +173,8 @@ namespace GALREVAN.Dictionary.Business.SysParams
             }
             else
             {
-                var isKeyAvalable = await IsKeyAvailable(applicationId, sysParam.Key, updatedSysParam.Id);
-                if (!isKeyAvalable)
+                var isKeyAvailable = await IsKeyAvailable(applicationId, sysParam.Key, updatedSysParam.Id);
+                if (!isKeyAvailable)
                 {
                     throw new ArgumentException("KeyExists");
                 }

@@ -29,15 +29,15 @@ namespace GALREVAN.Dictionary.Business.SysParams
         {
             // One page of 9999 rows stands in for "all", so a category with more than 9999
             // settings comes back cut short.
-            var queryNodel = new SysParamQueryModel()
+            var queryModel = new SysParamQueryModel()
             {
                 PageSize = 9999,
                 CurrentPage = 1,
                 CategoryKey = categoryKey,
                 ApplicationId = applicationId
             };
-            var dataAllSysPapram = await GetAllAsync(applicationId, queryNodel);
-            return dataAllSysPapram.Content;
+            var sysParamPage = await GetAllAsync(applicationId, queryModel);
+            return sysParamPage.Content;
         }
 
         public async Task<Pagination<SysParamModel>> GetAllAsync(Guid applicationId, SysParamQueryModel queryModel)
@@ -55,9 +55,9 @@ namespace GALREVAN.Dictionary.Business.SysParams
             return await _sysParamRepository.FindByKeyAsync(applicationId, paramKey);
         }
 
-        public async Task<SysParam> FindByValueAsync(Guid applicationId, string paramKey)
+        public async Task<SysParam> FindByValueAsync(Guid applicationId, string paramValue)
         {
-            return await _sysParamRepository.FindByValueAsync(applicationId, paramKey);
+            return await _sysParamRepository.FindByValueAsync(applicationId, paramValue);
         }
 
         public virtual async Task<SysParamModel> SaveAsync(Guid applicationId, SysParam sysParam, Guid actorId)
@@ -87,12 +87,12 @@ namespace GALREVAN.Dictionary.Business.SysParams
                 throw new ArgumentException("KeyExists");
             }
 
-            var systParamEntity = await _sysParamRepository.SaveAsync(applicationId, sysParam, actorId);
+            var sysParamEntity = await _sysParamRepository.SaveAsync(applicationId, sysParam, actorId);
             // Looked up by category id alone, without the application id; a missing category fails
             // on the next mapping step.
-            var sysParamCategoryEntity = await _sysParamCategoryRepository.FindAsync(systParamEntity.CategoryId);
+            var sysParamCategoryEntity = await _sysParamCategoryRepository.FindAsync(sysParamEntity.CategoryId);
 
-            var sysParamModel = AutoMapperUtils.AutoMap<SysParam, SysParamModel>(systParamEntity);
+            var sysParamModel = AutoMapperUtils.AutoMap<SysParam, SysParamModel>(sysParamEntity);
             sysParamModel.CategoryKey = sysParamCategoryEntity.Key;
 
             return sysParamModel;
