@@ -100,21 +100,20 @@ namespace GALREVAN.Dictionary.Business
             }
             return await query.GetPagedAsync(q.CurrentPage.Value, q.PageSize.Value, sortCriteria);
         }
-        public async Task<GALREVAN.Dictionary.Entities.Bank> GetAsync(string code)
+        public async Task<Bank> GetAsync(string code)
         {
             // Cache keys are "bank-" plus the code, so code "ABC" is cached under "bank-ABC".
             var cacheKey = BuildCacheKey(code);
             return await _cacheService.GetOrCreate(cacheKey, async () =>
             {
                 // A soft-deleted bank reads as null, the same as one that was never stored.
-                var bank = await _dataContext.Banks.FirstOrDefaultAsync(x => x.Code == code && x.IsDeleted == false);
-                return bank;
+                return await _dataContext.Banks.FirstOrDefaultAsync(x => x.Code == code && x.IsDeleted == false);
             });
         }
 
 
 
-        public async Task<GALREVAN.Dictionary.Entities.Bank> SaveAsync(string code, Bank bank, Guid actorId)
+        public async Task<Bank> SaveAsync(string code, Bank bank, Guid actorId)
         {
             // The code is the cache key and the lookup value, so a blank code is refused before
             // anything is written.
@@ -170,7 +169,7 @@ namespace GALREVAN.Dictionary.Business
             return b ?? bank;
         }
 
-        public async Task<GALREVAN.Dictionary.Entities.Bank> DeleteAsync(string code,Guid actorId)
+        public async Task<Bank> DeleteAsync(string code,Guid actorId)
         {
              // Unlike GetAsync, this lookup ignores IsDeleted, so a bank already flagged can be
              // flagged again, updating its modifier and date.

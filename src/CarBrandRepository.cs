@@ -88,9 +88,7 @@ namespace GALREVAN.Dictionary.Business
             return await _cacheService.GetOrCreate(cacheKey, async () =>
             {
                 // Untracked, so the cached object is detached from the context.
-                var carBrand = await _dataContext.CarBrands.AsNoTracking().FirstOrDefaultAsync(x => x.Id == id);
-
-                return carBrand;
+                return await _dataContext.CarBrands.AsNoTracking().FirstOrDefaultAsync(x => x.Id == id);
             });
         }
 

@@ -102,19 +102,18 @@ namespace GALREVAN.Dictionary.Business
         }
 
 
-        public async Task<GALREVAN.Dictionary.Entities.Country> FindAsync(string countryCode)
+        public async Task<Country> FindAsync(string countryCode)
         {
             var cacheKey = BuildCacheKey(countryCode);
             return await _cacheService.GetOrCreate(cacheKey, async () =>
             {
                 // This read is tracked, unlike the car brand reads, and its result is what the
                 // cache holds.
-                var country = await _dataContext.Countries.FirstOrDefaultAsync(x => x.CountryCode == countryCode);
-                return country;
+                return await _dataContext.Countries.FirstOrDefaultAsync(x => x.CountryCode == countryCode);
             });
         }
 
-        public async Task<GALREVAN.Dictionary.Entities.Country> SaveAsync(Country country)
+        public async Task<Country> SaveAsync(Country country)
         {
             if (string.IsNullOrWhiteSpace(country.CountryCode))
             {
@@ -191,7 +190,7 @@ namespace GALREVAN.Dictionary.Business
             return c ?? country;
         }
 
-        public async Task<GALREVAN.Dictionary.Entities.Country> DeleteAsync(string countryCode)
+        public async Task<Country> DeleteAsync(string countryCode)
         {
             var country = await _dataContext.Countries.FirstOrDefaultAsync(x => x.CountryCode == countryCode);
             if (country == null)

@@ -124,8 +124,7 @@ namespace GALREVAN.Dictionary.Business.SysParams
             {
                 sortQuery = QueryUtils.FormatSortInput(queryModel.Sort);
             }
-            var pagedResult = await query.GetPagedAsync(queryModel.CurrentPage.Value, queryModel.PageSize.Value, sortQuery);
-            return pagedResult;
+            return await query.GetPagedAsync(queryModel.CurrentPage.Value, queryModel.PageSize.Value, sortQuery);
         }
 
         public async Task<SysParam> FindAsync(Guid applicationId, Guid id)
